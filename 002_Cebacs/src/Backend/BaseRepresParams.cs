@@ -1,0 +1,9 @@
+namespace EvriRa.Backend
+{
+	public abstract class BaseRepresParams
+	{
+		protected BaseRepresParams()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System.Reflection;
+
+namespace EvriRa
+{
+    public interface IMethodFunction: IPureFunction
+    {
+        MethodInfo method { get; }
+    }
+}
