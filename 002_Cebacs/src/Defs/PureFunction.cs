@@ -167,7 +167,7 @@ public abstract class PureFunction<TR, TA> : IPureFunction<TR, TA> {
     }
 
     public virtual object eval(object[] args) {
-        return eval((TA) PureFunc.createTuple(args));
+        return eval((TA) PureFunc.createTuple(args, typeof(TA)));
     }
 
     #endregion
@@ -182,11 +182,15 @@ public abstract class PureFunction<TR, TA> : IPureFunction<TR, TA> {
 
     #region IFunction<TR,TA> Members
 
-    public abstract IPureFunction<TA, TR> trueInvert { get; }
+    public virtual IPureFunction<TA, TR> trueInvert {
+        get { throw new Exception("The method or operation is not implemented."); }
+    }
     public abstract IPureFunction<TR, int> range { get; }
     public abstract TR clamp(TR val);
     public abstract IPureFunction project(params int[] dims);
-    public abstract IPureFunction pseudoInvert { get; }
+    public virtual IPureFunction pseudoInvert {
+        get { throw new Exception("The method or operation is not implemented."); }
+    }
     public abstract TR eval(TA args);
     public override string ToString() {
         return base.ToString();

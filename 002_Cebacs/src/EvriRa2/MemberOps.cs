@@ -9,7 +9,7 @@ namespace EvriRa {
 			Type t = f.GetType();
 			if (!t.IsGenericType) { return false; }
 			Type gtd = t.GetGenericTypeDefinition();
-			return gtd.IsSubclassOf(typeof(MemberFunction<,>));
+			return typeof(IMemberFunction).IsAssignableFrom(gtd);
 		}
 		public static bool isMethod(IPureFunction f) {
 			if (f == null) { throw new ArgumentNullException(); }

@@ -63,7 +63,7 @@ namespace EvriRa
 
         public override void simpleSetElem(TA arg, TR val)
         {
-            int[] inds = Tup.getElems<int>(arg);
+            int[] inds = relInds(Tup.getElems<int>(arg));
 
             try
             {

@@ -20,4 +20,8 @@ namespace EvriRa
         TRet getIndexVal(int[] inds);
         void setIndexVal(TRet val, int[] inds);
     }
+
+    public interface INdArray<TRet, TArg>: INdArray<TRet>, IDataFunction<TRet, TArg>
+    {
+    }
 }

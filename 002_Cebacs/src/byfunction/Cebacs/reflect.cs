@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
 
-using PowerCollections;
 
 using EvriRa.Common;
 

@@ -75,6 +75,14 @@ namespace EvriRa
         [PureFunction]
         [SimpleFunction]
         public static long op_Expl_double2long(double a) { return (long)a; }
+
+        [PureFunction]
+        [SimpleFunction]
+        public static float op_Expl_long2float(long a) { return (float)a; }
+
+        [PureFunction]
+        [SimpleFunction]
+        public static long op_Expl_float2long(float a) { return (long)a; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property,

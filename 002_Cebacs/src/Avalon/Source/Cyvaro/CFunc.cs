@@ -33,6 +33,22 @@ namespace EvriRa {
 			get { return PureFunc.createTotalDomain<TR>(); }
 		}
 		
+		/// <summary>
+		/// builds the object from its field values, given in the order of InitializerOps.fields
+		/// </summary>
+		public override TR eval(TA args) {
+			object[] vals = Tuple.getElems(args);
+			object res = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TR));
+			for (int i = 0; i < ffields.Length; i++) {
+				ffields[i].SetValue(res, vals[i]);
+			}
+			return (TR)res;
+		}
+
+		public override TR clamp(TR val) {
+			return val;
+		}
+
 		public override IPureFunction project(params int[] dims) {
 			if (dims.Length != 1 || dims[0] != 0) throw new RankException();
 			return this;
