@@ -9,16 +9,19 @@ namespace EvriRa {
         
         private PropertyInfo pproperty;
         
+        private MethodInfo ggetter;
+        
         public GetPropertyFunction(PropertyInfo pi) :
                 base(pi) {
             pproperty = pi;
             if (pi == null) {
                 throw new ArgumentNullException();
             }
-            if (pi.GetGetMethod() == null) {
+            ggetter = pi.GetGetMethod();
+            if (ggetter == null) {
                 throw new VoidFunctionException();
             }
-            Type argtype = pi.GetGetMethod().IsStatic ? typeof(Tuple00) : pi.DeclaringType;
+            Type argtype = ggetter.IsStatic ? typeof(Tuple00) : pi.DeclaringType;
             if (!TypeOps.isOneWayCompat(typeof(TR), pi.PropertyType) || (argtype != typeof(TA))) {
                 throw new TypeMismatchException();
             }
@@ -31,7 +34,7 @@ namespace EvriRa {
             (pproperty);
         
         public MethodInfo method =>
-            (pproperty.GetGetMethod());
+            (ggetter);
         
         public override FuncFlags funcFlags =>
             ((FuncFlags.IsMember) | (FuncFlags.IsProperty));
@@ -40,7 +43,7 @@ namespace EvriRa {
             (pproperty);
         
         public override TR eval(TA args) =>
-            ((TR) pproperty.GetValue(method.IsStatic ? null : (Object) args, null));
+            ((TR) ggetter.Invoke(ggetter.IsStatic ? null : (Object) args, null));
         
         protected override ParameterInfo[] parameters =>
             (pproperty.GetIndexParameters());
