@@ -90,6 +90,10 @@ namespace EvriRa.Tests
             Assert.Equal(PureFunc.createTimesDomain(Span1D.create(2), Span1D.create(1, 3)).values.Cast<object>().SelectMany(elems),
                 fast.values.Cast<object>().SelectMany(elems));
             Assert.Same(PureFunc.intTotalDomain, PureFunc.fastCreateSpanNd(PureFunc.intTotalDomain));
+            IPureFunction flat = PureFunc.createTimesDomain(Span1D.create(3), Span1D.create(4), Span1D.create(5));
+            IPureFunction grouped = PureFunc.createTimesDomain(PureFunc.fastCreateSpanNd(Span1D.create(3), Span1D.create(4)), Span1D.create(5));
+            Assert.Equal(flat, grouped);
+            Assert.Equal(flat.GetHashCode(), grouped.GetHashCode());
         }
 
         [Fact]

@@ -43,6 +43,27 @@ namespace EvriRa.Tests
         {
             return 2 * k;
         }
+
+        [PureFunction]
+        public int this[int k]
+        {
+            get { return count * k; }
+        }
+
+        [PureFunction]
+        [return: ReturnsDigit]
+        public static int digit(int k)
+        {
+            return k % 10;
+        }
+    }
+
+    public class ReturnsDigitAttribute : RetRangeAttribute
+    {
+        public override void init(MemberInfo mi)
+        {
+            range = Span1D.create(0, 9);
+        }
     }
 
     public struct Point
@@ -66,6 +87,7 @@ namespace EvriRa.Tests
             Assert.Equal(6, cache.createMethod(typeof(Sample), "twice", new[] { typeof(int) }).eval(new object[] { 3 }));
             Assert.Equal(8, cache.createProperty(typeof(Sample), "doubled").eval(new object[] { s }));
             Assert.Equal(0, cache.createProperty(typeof(Sample), "zero").eval(new object[0]));
+            Assert.Equal(12, cache.createProperty(typeof(Sample), "Item").eval(new object[] { s, 3 }));
             Assert.Equal(4, cache.createField(typeof(Sample), "count").eval(new object[] { s }));
         }
 
@@ -149,6 +171,22 @@ namespace EvriRa.Tests
         }
 
         [Fact]
+        public void UnitElementLeavesTheOtherOperand()
+        {
+            foreach (PropertyInfo pi in typeof(StdMembers).GetProperties().Where(p => p.PropertyType == typeof(IMethodFunction)))
+            {
+                IMethodFunction f = (IMethodFunction)pi.GetValue(null);
+                if (!MemberOps.hasUnitElement(f)) { continue; }
+                UnitElementAttribute u = MemberOps.unitElement(f);
+                Type[] types = PureFunc.getParamTypes(f);
+                Func<int, object> x = i => types[i] == typeof(bool) ? (object)true : Convert.ChangeType(3, types[i]);
+                Func<int, object> unit = i => Convert.ChangeType(u.unit, types[i]);
+                if ((u.side & ExprSide.Right) != 0) { Assert.True(x(0).Equals(f.eval(new[] { x(0), unit(1) })), pi.Name); }
+                if ((u.side & ExprSide.Left) != 0) { Assert.True(x(1).Equals(f.eval(new[] { unit(0), x(1) })), pi.Name); }
+            }
+        }
+
+        [Fact]
         public void FunctionWithoutUnitElementHasNone()
         {
             Assert.False(MemberOps.hasUnitElement(StdMembers.intMod));
@@ -165,6 +203,8 @@ namespace EvriRa.Tests
             Assert.IsType<GenIntRangeAttribute>(attribs.paramAttribs(2).Single());
             Assert.Empty(attribs.returnAttribs);
             Assert.Equal(new[] { 0, 0, 2 }, attribs.Select(faa => faa.target).OrderBy(t => t));
+            RetRangeAttribute digits = (RetRangeAttribute)cache.createMethod(typeof(Sample), "digit").attribs.returnAttribs.Single();
+            Assert.Equal(Span1D.create(0, 9), digits.range);
         }
 
         [Fact]
@@ -190,7 +230,7 @@ namespace EvriRa.Tests
             Assert.Equal(3, p.x);
             Assert.Equal(4.5, p.y);
             Assert.Equal(typeof(Tuple02<int, double>), PureFunc.getParamTuple(init));
-            Assert.Equal("Point.new(", init.ToString());
+            Assert.Equal("Point.new()", init.ToString());
         }
     }
 }

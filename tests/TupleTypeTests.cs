@@ -40,6 +40,7 @@ namespace EvriRa.Tests
         public void ElementsOfEmptyTupleAndOfAPlainValue()
         {
             Assert.Empty(Tuple.getElems(new Tuple00()));
+            Assert.IsType<Tuple00>(PureFunc.createTuple(new object[0]));
             Assert.Equal(new object[] { 5 }, Tuple.getElems(5));
             Assert.Equal(new[] { 3, 4 }, Tuple.getElems<int>(new Tuple02<int, int>(3, 4)));
         }
@@ -166,6 +167,11 @@ namespace EvriRa.Tests
                 TypeOps.funcArrayMerge(new[] { func(typeof(int), typeof(float)), func(typeof(int), typeof(float)) }, out isMerge));
             Assert.Equal(func(typeof(int), typeof(float), typeof(char)),
                 TypeOps.funcSelectMerge(func(typeof(int), typeof(float), typeof(char)), func(typeof(bool), typeof(float))));
+            int[,] p2c;
+            int[][] c2p;
+            Assert.Equal(func(typeof(int), typeof(float)),
+                TypeOps.funcSelectMerge(func(typeof(int), typeof(float)), func(typeof(bool), typeof(float), typeof(char)), out p2c, out c2p));
+            Assert.Equal(new[] { 0, -1 }, c2p[1]);
             Assert.Equal(func(typeof(int), typeof(char), typeof(float)),
                 TypeOps.funcGroupMerge(func(typeof(int), typeof(float)), func(typeof(char), typeof(double))));
         }
@@ -174,10 +180,16 @@ namespace EvriRa.Tests
         public void CondMergeJoinsTheCommonHeadAndTheTails()
         {
             bool isMerge;
+            int[,] p2c;
+            int[][] c2p;
 
             Assert.Equal(func(typeof(float), typeof(int), typeof(char), typeof(double)),
-                TypeOps.funcCondMerge(func(typeof(bool), typeof(int), typeof(char)), func(typeof(float), typeof(int), typeof(double)), func(typeof(float), typeof(int)), out isMerge));
+                TypeOps.funcCondMerge(func(typeof(bool), typeof(int), typeof(char)), func(typeof(float), typeof(int), typeof(double)), func(typeof(float), typeof(int)), out p2c, out c2p, out isMerge));
             Assert.True(isMerge);
+            Assert.Equal(new[] { new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0 } }, c2p);
+            Assert.Equal(new[,] { { 0, 0, 0 }, { 1, -1, -1 }, { -1, 1, -1 } }, p2c);
+            TypeOps.funcCondMerge(func(typeof(bool)), func(typeof(float), typeof(int)), func(typeof(float), typeof(int)), out p2c, out c2p, out isMerge);
+            Assert.Equal(new[,] { { -1, 0, 0 } }, p2c);
             Assert.Equal(func(typeof(float), typeof(int)),
                 TypeOps.funcCondMerge(func(typeof(bool)), func(typeof(float), typeof(int)), func(typeof(float)), out isMerge));
             Assert.Equal(func(typeof(float)),

@@ -62,7 +62,7 @@ namespace EvriRa
                 temp = temp.GetGenericTypeDefinition().GetInterface(pureFuncIntfName, true);
                 if (temp == null)
                     throw new TypeMismatchException();
-                temp = pureFuncType.MakeGenericType(type.GetGenericArguments());
+                temp = pureFuncType.MakeGenericType(Array.ConvertAll(temp.GetGenericArguments(), a => a.IsGenericParameter ? type.GetGenericArguments()[a.GenericParameterPosition] : a));
             }
             else
               temp = temp.GetInterface(pureFuncIntfName, true);
@@ -514,6 +514,8 @@ namespace EvriRa
                 }
 
                 Type retnrank0_i = tupleStrictMatch(funcParamTuple(argType), funcParamTuple(inpfunc_paramType));
+                if (retnrank0_i == null)
+                    throw new TypeMismatchException();
 
                 arg_return[i] = retnrank0_i;
             }
@@ -900,7 +902,7 @@ namespace EvriRa
 
             c2p[0] = new int[rank(selecteeFunc_param)];
 
-            c2p[1] = new int[rank(selectorFunc_param)];
+            c2p[1] = ArrOps.idarr(-1, rank(selectorFunc_param));
 
             int i, j;
             for (i = 0; i < outm; i++)
@@ -915,7 +917,7 @@ namespace EvriRa
 
             //here, we remove the selector's argument elements from the mapping
 			//we remove it from the type, but we'll keep it internally
-            for (j = 0; j < rank(selectorFunc_param); j++)
+            for (j = 0; j < Math.Min(rank(selectorFunc_param), outm); j++)
             {
                 p2c[j, 1] = c2p[1][j] = j;
             }
@@ -1112,30 +1114,29 @@ namespace EvriRa
 
             for (int i = 0; i < firstMatch_arity; i++)
             {
-                p2c[i, 0] = p2c[i, 1] = p2c[i, 2] = i;
                 for (int j = 0; j < 3; j++)
                 {
                     if (c2p[j].Length > i)
-                        c2p[j][i] = i;
+                        p2c[i, j] = c2p[j][i] = i;
                 }
             }
 
             for (int i = 0; i < x.Length; i++)
             {
-                p2c[i + firstMatch_arity, 0] = i;
-                c2p[0][i] = i + firstMatch_arity;
+                p2c[i + firstMatch_arity, 0] = i + firstMatch_arity;
+                c2p[0][i + firstMatch_arity] = i + firstMatch_arity;
             }
 
             for (int i = 0; i < y.Length; i++)
             {
-                p2c[i + firstMatch_arity + x.Length, 1] = i;
-                c2p[1][i] = i + firstMatch_arity + x.Length;
+                p2c[i + firstMatch_arity + x.Length, 1] = i + firstMatch_arity;
+                c2p[1][i + firstMatch_arity] = i + firstMatch_arity + x.Length;
             }
 
             for (int i = 0; i < z.Length; i++)
             {
-                p2c[i + firstMatch_arity + x.Length + y.Length, 2] = i;
-                c2p[2][i] = i + firstMatch_arity + x.Length + y.Length;
+                p2c[i + firstMatch_arity + x.Length + y.Length, 2] = i + firstMatch_arity;
+                c2p[2][i + firstMatch_arity] = i + firstMatch_arity + x.Length + y.Length;
             }
 
             return funcCreate(outpfunc_return, outpfunc_param);

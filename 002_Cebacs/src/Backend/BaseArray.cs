@@ -101,14 +101,18 @@ namespace EvriRa
 
 		public override void setvalue(TA arg, TR val)
         {
-            lock(this) 
+            lock(this) {
 			    simpleSetElem(arg, val);
+			    hhashActual = false;
+            }
         }
 
 		public virtual void setIndexVal(TR val, int[] inds)
         {
-			lock(this)
+			lock(this) {
 				simpleSetElem((TA)EvriRa.PureFunc.createTuple( Array.ConvertAll(inds, a => (object)a) ), val);
+				hhashActual = false;
+			}
 		}
 
         object INdArray.getIndexVal(int[] inds)

@@ -232,10 +232,6 @@ public class TimesDomain<TR> : DomainFunction<TR> {
         if (fast)
             ffuncs = funcs;
         else {
-            this.hhc = 0;
-            for (int i = 0; i < funcs.Length; i++)
-                hhc ^= funcs[i].GetHashCode();
-
             List<IPureFunction> funcs_ = new List<IPureFunction>();
             foreach (IPureFunction f_ in funcs)
                 if (PureFunc.isTotal(f_) || PureFunc.isTimes(f_) || PureFunc.isNil(f_))
@@ -259,7 +255,7 @@ public class TimesDomain<TR> : DomainFunction<TR> {
         ssizes = new int[tarank];
         for (int i = 0; i < tarank; i++) {
             if (!ffuncs[i].isFinite) {
-                ddomain = PureFunc.createTotalDomain<TR>();
+                ddomain = PureFunc.intTotalDomain;
                 return;
             }
             ssizes[i] = ffuncs[i].card;
@@ -346,6 +342,9 @@ public class TimesDomain<TR> : DomainFunction<TR> {
     }
 
     public override int GetHashCode() {
+        if (hhc == 0)
+            for (int i = 0; i < ffuncs.Length; i++)
+                hhc ^= ffuncs[i].GetHashCode();
         return hhc;
     }
 

@@ -69,7 +69,7 @@ namespace EvriRa {
 		public static bool isDomAccess(IPureFunction f) {
 			if (!isProperty(f)) { return false; }
 			PropertyInfo pinfo = (PropertyInfo)f.GetType().GetProperty("property").GetValue(f, null);
-			return pinfo.Name == "dom" && pinfo.DeclaringType.GetGenericTypeDefinition() == typeof(IPureFunction<,>);
+			return pinfo.Name == "dom" && pinfo.DeclaringType.IsGenericType && pinfo.DeclaringType.GetGenericTypeDefinition() == typeof(IPureFunction<,>);
 		}
 		#endregion
 	}

@@ -48,6 +48,7 @@ namespace EvriRa{
 		public static Object createTuple(Object[] os){
 			int nel = os.Length;
 			if (nel == 1){ return os[0]; }
+			if (nel == 0){ return new Tuple00(); }
 			Type[] ts = new Type[nel];
 			for(int i=0; i<nel; i++){
 				ts[i]=os[i].GetType();
@@ -261,7 +262,8 @@ namespace EvriRa{
 				Type rtype = ppi.PropertyType;
 				if (ppi.GetGetMethod() == null) { throw new VoidFunctionException(); }
 				bool stat = ppi.GetGetMethod().IsStatic;
-				Type dtype = stat ? typeof(Tuple00) : ppi.DeclaringType;
+				Type dtype = TypeOps.con(Array.ConvertAll(ppi.GetIndexParameters(), (pi => pi.ParameterType)));
+				if (!stat){ dtype = TypeOps.con(ppi.DeclaringType, dtype); }
 				// Создание функции доступа к свойству
 				Type pfc = GenericCache.create(typeof(GetPropertyFunction<,>), new Type[]{rtype,dtype});
 				ConstructorInfo pfcc = pfc.GetConstructor(new Type[]{typeof(PropertyInfo)});

@@ -17,7 +17,7 @@ namespace EvriRa {
 
 	public abstract class RetRangeAttribute : RangeAttribute {
 		private IPureFunction rrange;
-		public IPureFunction range { get { return rrange; } }
+		public IPureFunction range { get { return rrange; } protected set { rrange = value; } }
 		public abstract override void init(MemberInfo mi);
 		protected RetRangeAttribute() : base() { }
 	}

@@ -13,7 +13,7 @@ namespace EvriRa
         System.Array arr;
 
         public RtArray(System.Array arr, int[] start)
-            : base(start, arr.sizes())
+            : base(start, (arr ?? throw new ArgumentNullException()).sizes())
         {
             if (arr == null) throw new ArgumentNullException();
 
@@ -28,7 +28,7 @@ namespace EvriRa
                 throw new TypeMismatchException();
         }
 
-        public RtArray(System.Array arr): this(arr, ArrOps.idarr(0, arr.Rank))
+        public RtArray(System.Array arr): this(arr, ArrOps.idarr(0, (arr ?? throw new ArgumentNullException()).Rank))
         {
         }
 

@@ -39,7 +39,8 @@ namespace EvriRa {
         }
         
         public override String ToString() =>
-            ((("new ") + (TypeOps.toString(cconstr.DeclaringType))) + ("("));
+            ((("new ") + (TypeOps.toString(cconstr.DeclaringType))) + ("(") + (String.Join(", ", Array.ConvertAll(
+                        cconstr.GetParameters(), (ParameterInfo pi) => TypeOps.toString(pi.ParameterType)))) + (")"));
         
         public override bool Equals(Object obj) {
             if (obj == null) {

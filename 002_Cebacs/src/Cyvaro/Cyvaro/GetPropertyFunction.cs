@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace EvriRa {
     /// <summary>
-    /// A pure function that reads a property; a static property takes the empty tuple.
+    /// A pure function that reads a property: an instance property takes its object, then its index parameters; a static one without them takes the empty tuple.
     /// </summary>
     public class GetPropertyFunction<TR, TA> : MemberFunction<TR, TA>, IMethodFunction {
         
@@ -21,7 +21,11 @@ namespace EvriRa {
             if (ggetter == null) {
                 throw new VoidFunctionException();
             }
-            Type argtype = ggetter.IsStatic ? typeof(Tuple00) : pi.DeclaringType;
+            Type argtype = TypeOps.con(Array.ConvertAll<ParameterInfo, Type>(
+                        pi.GetIndexParameters(), (ParameterInfo ipi) => ipi.ParameterType));
+            if (!ggetter.IsStatic) {
+                argtype = TypeOps.con(pi.DeclaringType, argtype);
+            }
             if (!TypeOps.isOneWayCompat(typeof(TR), pi.PropertyType) || (argtype != typeof(TA))) {
                 throw new TypeMismatchException();
             }
@@ -42,8 +46,13 @@ namespace EvriRa {
         public override MemberInfo member =>
             (pproperty);
         
-        public override TR eval(TA args) =>
-            ((TR) ggetter.Invoke(ggetter.IsStatic ? null : (Object) args, null));
+        public override TR eval(TA args) {
+            Object[ ] pargs = EvriRa.Tuple.getElems(args);
+            if (ggetter.IsStatic) {
+                return (TR) ggetter.Invoke(null, pargs);
+            }
+            return (TR) ggetter.Invoke(pargs[0], EvriRa.Common.ArrOps.tail(pargs, 1));
+        }
         
         protected override ParameterInfo[] parameters =>
             (pproperty.GetIndexParameters());

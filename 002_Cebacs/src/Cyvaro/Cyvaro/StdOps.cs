@@ -48,7 +48,7 @@ namespace EvriRa {
         [Distributive("op_Div", ExprSide.Left, false)]
         [PureFunction]
         [SimpleFunction]
-        [UnitElement(1f, ExprSide.Left, true)]
+        [UnitElement(1f, ExprSide.Right, true)]
         public static float op_Pow(float a, float b) =>
             (float)Math.Pow((double)a, (double)b);
         
@@ -174,7 +174,7 @@ namespace EvriRa {
         [Distributive("op_Div", ExprSide.Left, false)]
         [PureFunction]
         [SimpleFunction]
-        [UnitElement(1d, ExprSide.Left, true)]
+        [UnitElement(1d, ExprSide.Right, true)]
         public static double op_Pow(double a, double b) =>
             Math.Pow(a, b);
         
@@ -569,7 +569,7 @@ namespace EvriRa {
         [Commutative]
         [PureFunction]
         [SimpleFunction]
-        [UnitElement(true, ExprSide.Both, true)]
+        [UnitElement(false, ExprSide.Both, true)]
         public static bool op_Xor(bool a, bool b) =>
             (a != b);
         
@@ -584,7 +584,7 @@ namespace EvriRa {
         [Commutative]
         [PureFunction]
         [SimpleFunction]
-        [UnitElement(true, ExprSide.Both, true)]
+        [UnitElement(false, ExprSide.Both, true)]
         public static bool op_Neq(bool a, bool b) =>
             (a != b);
         

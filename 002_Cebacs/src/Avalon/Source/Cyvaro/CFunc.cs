@@ -69,6 +69,7 @@ namespace EvriRa {
 			s.Append( FuncStrings.memberRef );
 			s.Append( FuncStrings.newName );
 			s.Append( FuncStrings.openPar );
+			s.Append( FuncStrings.closePar );
 			return s.ToString();
 		}
 	}
