@@ -102,11 +102,11 @@ namespace EvriRa
 
         private string ffullTypeName;
 
-        public TypeAliasAttribute(string name, string namespaceName, string ffullTypeName)
+        public TypeAliasAttribute(string name, string namespaceName, string fullTypeName)
 		{
 			nname = name;
 			nnamespaceName = namespaceName;
-            this.ffullTypeName = ffullTypeName;
+            ffullTypeName = fullTypeName;
         }
 
 		public string namespaceName

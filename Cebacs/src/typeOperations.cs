@@ -674,24 +674,24 @@ namespace EvriRa
             Type[] parms = elemTypes(paramTuple);
             if(args.Length < parms.Length)
                 return null;
-            int nftl = args.Length;
-            int nspi = parms.Length;
+            int nargs = args.Length;
+            int nparms = parms.Length;
             int i = 1;
             for(; i <= parms.Length; i++)
             {
-                if (args[nftl - i] != parms[nspi - i])
+                if (args[nargs - i] != parms[nparms - i])
                     return null;
             }
-            if(i > nftl)
+            if(i > nargs)
                 return typeof(Tuple00);
-            return con(ArrOps.head(args, nftl - i));
+            return con(ArrOps.head(args, nargs - i));
 
         }
 
         //takes an array of function types as input, tries to merge them into one function type, depending on how their
         //parameters relate to one another.. only in the case where all paramTuples are the same would the situation
         //be different..
-        //N.B.: Parameter List from first function is allocated robot position [0]
+        //N.B.: Parameter List from first function is allocated position [0]
 
         //applyFuncType <=> a application type..
         //A argType => B..
@@ -891,8 +891,6 @@ namespace EvriRa
             //get selector param
             Type selectorFunc_param = funcParamTuple(selectorType);
 
-            int selectorFunc_rank = rank(selectorFunc_param);
-
             //outm: NOTICE: that the selector param doesn't make up part of the selected func param <- EXC
             outm = rank(selecteeFunc_param);
 
@@ -942,11 +940,9 @@ namespace EvriRa
             int outm;
 
             //grouper return type represents a leftwards dimensional tuple for extra indices
-            Type grouper_param = funcParamTuple(groupeeType);
+            Type groupee_param = funcParamTuple(groupeeType);
 
-            Type groupee_param = funcParamTuple(grouperType);
-
-            int grouper_param_rank = rank(groupee_param);
+            Type grouper_param = funcParamTuple(grouperType);
 
             int grouper_return_rank = rank(funcReturn(grouperType));
 
@@ -954,16 +950,16 @@ namespace EvriRa
             Type groupee_return = funcReturn(groupeeType);
 
             //outm: NOTICE: that the selector param doesn't make up part of the selected func param <- EXC
-            Type func_inter_param = con(funcReturn(grouperType), grouper_param);
+            Type func_inter_param = con(funcReturn(grouperType), groupee_param);
             outm = rank(func_inter_param);
 
             p2c = new int[outm, n];
 
             c2p = new int[n][];
 
-            c2p[0] = new int[rank(grouper_param)];
+            c2p[0] = new int[rank(groupee_param)];
 
-            c2p[1] = new int[rank(groupee_param)];
+            c2p[1] = new int[rank(grouper_param)];
 
             int i, j;
             for (i = 0; i < outm; i++)
@@ -971,13 +967,13 @@ namespace EvriRa
                 p2c[i, 1] = p2c[i, 0] = -1;
             }
 
-            for (i = 0; i < rank(grouper_param); i++)
+            for (i = 0; i < rank(groupee_param); i++)
             {
                 p2c[i + grouper_return_rank, 0] = i; //selecteeFunc_param
                 c2p[0][i] = i + grouper_return_rank;
             }
 
-            for (j = 0; j < rank(groupee_param); j++)
+            for (j = 0; j < rank(grouper_param); j++)
             {
                 p2c[j + grouper_return_rank, 1] = j;
                 c2p[1][j] = j + grouper_return_rank;

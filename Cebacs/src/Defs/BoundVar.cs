@@ -32,9 +32,9 @@ public abstract class BoundVar {
     public abstract IPureFunction dom { get; }
 
     public override string ToString() {
-        string nname = name ?? "_";
+        string shownName = name ?? "_";
         string domStr = dom != null ? ":" + dom.ToString() : "";
-        return TypeOps.toString(ttype) + nname + domStr;
+        return TypeOps.toString(ttype) + shownName + domStr;
     }
     public abstract void intersect(IPureFunction fun);
 }
