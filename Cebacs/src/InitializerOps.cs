@@ -15,12 +15,11 @@ namespace EvriRa {
         private static readonly Type initializerType = typeof(InitializerFunction<,>);
         
         public static IPureFunction initializer(Type t) {
-            Type src = t;
             Type dst = TypeOps.con(Array.ConvertAll<FieldInfo, Type>(fields(t), (
                         FieldInfo f) => f.FieldType));
-            Type fnctype = initializerType.MakeGenericType(src, dst);
+            Type fnctype = initializerType.MakeGenericType(t, dst);
             ConstructorInfo ctr = fnctype.GetConstructor(Type.EmptyTypes);
-            return (IPureFunction) ctr.Invoke(new Object[0 ]);
+            return (IPureFunction) ctr.Invoke(new Object[0]);
         }
         
         public static FieldInfo[] fields(Type t) {

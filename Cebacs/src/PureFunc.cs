@@ -54,8 +54,7 @@ namespace EvriRa{
 				ts[i]=os[i].GetType();
 			}
 			Type tt = GenericCache.create(tupleTypes[nel-1],ts);
-			Tuple res = (Tuple)tt.GetConstructor(ts).Invoke(os);
-			return res;
+			return tt.GetConstructor(ts).Invoke(os);
 		}
 		public static Object createTuple<T>(T[] os){
 			int nel = os.Length;
@@ -64,8 +63,7 @@ namespace EvriRa{
 			Type[] ts = EvriRa.Common.ArrOps.idarr(typeof(T), nel);
 			Type tt = GenericCache.create(tupleTypes[nel-1],ts);
 			Object[] oos = System.Array.ConvertAll(os, (t => (Object)t));
-			Tuple res = (Tuple)tt.GetConstructor(ts).Invoke(oos);
-			return res;
+			return tt.GetConstructor(ts).Invoke(oos);
 		}
 		/// <summary>
 		/// The type tt has a single constructor
@@ -233,8 +231,7 @@ namespace EvriRa{
 				// Создаем fac
 				Type fac = GenericCache.create(typeof(FieldAccessFunction<,>), new Type[]{ifi.FieldType, ifi.DeclaringType});
 				ConstructorInfo fcc = fac.GetConstructor(new Type[]{typeof(FieldInfo)});
-				IPureFunction fun = (IPureFunction)fcc.Invoke(new Object[]{ifi});
-				return fun;
+				return (IPureFunction)fcc.Invoke(new Object[]{ifi});
 			} else if (mi is MethodInfo){
 				// Метод
 				MethodInfo imi = (MethodInfo)mi;
@@ -245,8 +242,7 @@ namespace EvriRa{
 				}
 				Type mfc = GenericCache.create(typeof(MethodFunction<,>), new Type[]{retType, domType});
 				ConstructorInfo mfcc = mfc.GetConstructor(new Type[]{typeof(MethodInfo)});
-				IPureFunction fun = (IPureFunction)mfcc.Invoke(new Object[]{imi});
-				return fun;
+				return (IPureFunction)mfcc.Invoke(new Object[]{imi});
 			} else if (mi is ConstructorInfo){
 				// Конструктор
 				ConstructorInfo imi = (ConstructorInfo)mi;
@@ -254,8 +250,7 @@ namespace EvriRa{
 				Type domType = TypeOps.con(Array.ConvertAll(imi.GetParameters(), (pi => pi.ParameterType))); // Конструктор типа
 				Type mfc = GenericCache.create(typeof(ConstructorFunction<,>), new Type[]{retType, domType});
 				ConstructorInfo mfcc = mfc.GetConstructor(new Type[]{typeof(ConstructorInfo)});
-				IPureFunction fun = (IPureFunction)mfcc.Invoke(new Object[]{imi});
-				return fun;
+				return (IPureFunction)mfcc.Invoke(new Object[]{imi});
 			} else if (mi is PropertyInfo){
 				// Свойства
 				PropertyInfo ppi = (PropertyInfo)mi;
@@ -267,8 +262,7 @@ namespace EvriRa{
 				// Создание функции доступа к свойству
 				Type pfc = GenericCache.create(typeof(GetPropertyFunction<,>), new Type[]{rtype,dtype});
 				ConstructorInfo pfcc = pfc.GetConstructor(new Type[]{typeof(PropertyInfo)});
-				IPureFunction pfun = (IPureFunction)pfcc.Invoke(new Object[]{ppi});
-				return pfun;
+				return (IPureFunction)pfcc.Invoke(new Object[]{ppi});
 			} else {
 				// Невозможный случай
 				throw new ArgumentException();

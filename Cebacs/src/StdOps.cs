@@ -50,7 +50,7 @@ namespace EvriRa {
         [SimpleFunction]
         [UnitElement(1f, ExprSide.Right, true)]
         public static float op_Pow(float a, float b) =>
-            (float)Math.Pow((double)a, (double)b);
+            (float)Math.Pow(a, b);
         
         [Associative(true)]
         [Commutative]
@@ -265,7 +265,7 @@ namespace EvriRa {
         [CornerRange]
         [UnitElement(1, ExprSide.Right, true)]
         public static int op_Pow(int a, int b) =>
-            (int)Math.Pow((double)a, (double)b);
+            (int)Math.Pow(a, b);
         
         [Associative(true)]
         [Commutative]
@@ -432,7 +432,7 @@ namespace EvriRa {
         [CornerRange]
         [UnitElement(1, ExprSide.Right, true)]
         public static long op_Pow(long a, long b) =>
-            (long)Math.Pow((double)a, (double)b);
+            (long)Math.Pow(a, b);
         
         [Associative(true)]
         [Commutative]

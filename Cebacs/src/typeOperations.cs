@@ -366,8 +366,7 @@ namespace EvriRa
         {
             if (isFunc(funcType))
             {
-                Type[] genericArguments = funcType.GetGenericArguments();
-                return genericArguments[0];
+                return funcType.GetGenericArguments()[0];
             }
 
             return funcReturn(gpfi(funcType));
@@ -396,8 +395,7 @@ namespace EvriRa
         {
             if (TypeOps.isFunc(funcType))
             {
-                Type[] genericArguments = funcType.GetGenericArguments();
-                return genericArguments[1];
+                return funcType.GetGenericArguments()[1];
             }
 
             return funcParamTuple(gpfi(funcType));
@@ -1211,8 +1209,7 @@ namespace EvriRa
         //assumes the type is constructed.. (we don't need to make sure it is it's .NET type..)
         public static ConstructorInfo defaultNew(Type t)
         {
-            ConstructorInfo classConstructor = t.GetConstructor(Type.EmptyTypes);
-            return classConstructor;
+            return t.GetConstructor(Type.EmptyTypes);
         }
 
 		public static Type getSourceForConstructed(Type t)

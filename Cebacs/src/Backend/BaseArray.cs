@@ -117,8 +117,7 @@ namespace EvriRa
 
         object INdArray.getIndexVal(int[] inds)
         {
-            object result = getIndexVal(inds);
-            return result;
+            return getIndexVal(inds);
         }
 
         void INdArray.setIndexVal(object val, int[] inds)

@@ -77,11 +77,11 @@ public abstract class PureFunction<TR, TA> : IPureFunction<TR, TA> {
     }
     
     public virtual IPureFunction vdom(params int[] dims) {
-        return ((IPureFunction) dom).project(dims);
+        return dom.project(dims);
     }
 
     public virtual IPureFunction vdom(int dim) {
-        return ((IPureFunction) dom).project(new int[] { dim });
+        return dom.project(new int[] { dim });
     }
 
     #endregion
@@ -391,7 +391,7 @@ public class TimesDomain<TR> : DomainFunction<TR> {
     }
 
     public override TR clamp(TR val) {
-        object[] o = Tuple.getElems((object) val);
+        object[] o = Tuple.getElems(val);
         object[] o2 = new object[retrank];
         for (int i = 0; i < retrank; i++)
             o2[i] = ffuncs[i].clamp(o[i]);
