@@ -28,7 +28,7 @@ namespace EvriRa {
             (cconstr);
         
         public override FuncFlags funcFlags =>
-            ((FuncFlags.IsMember) | (FuncFlags.IsConstructor));
+            (FuncFlags.IsMember | FuncFlags.IsConstructor);
         
         public override MemberInfo member =>
             (cconstr);
@@ -39,8 +39,8 @@ namespace EvriRa {
         }
         
         public override String ToString() =>
-            ((("new ") + (TypeOps.toString(cconstr.DeclaringType))) + ("(") + (String.Join(", ", Array.ConvertAll(
-                        cconstr.GetParameters(), (ParameterInfo pi) => TypeOps.toString(pi.ParameterType)))) + (")"));
+            ("new " + TypeOps.toString(cconstr.DeclaringType) + "(" + String.Join(", ", Array.ConvertAll(
+                        cconstr.GetParameters(), (ParameterInfo pi) => TypeOps.toString(pi.ParameterType))) + ")");
         
         public override bool Equals(Object obj) {
             if (obj == null) {

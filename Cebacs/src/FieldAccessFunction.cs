@@ -21,7 +21,7 @@ namespace EvriRa {
         }
         
         public override FuncFlags funcFlags =>
-            ((FuncFlags.IsMember) | (FuncFlags.IsField));
+            (FuncFlags.IsMember | FuncFlags.IsField);
         
         public override MemberInfo member =>
             (ffield);

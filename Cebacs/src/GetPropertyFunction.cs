@@ -41,7 +41,7 @@ namespace EvriRa {
             (ggetter);
         
         public override FuncFlags funcFlags =>
-            ((FuncFlags.IsMember) | (FuncFlags.IsProperty));
+            (FuncFlags.IsMember | FuncFlags.IsProperty);
         
         public override MemberInfo member =>
             (pproperty);

@@ -35,7 +35,7 @@ namespace EvriRa {
             (mmethod.IsVirtual);
         
         public override FuncFlags funcFlags =>
-            ((FuncFlags.IsMember) | (FuncFlags.IsMethod));
+            (FuncFlags.IsMember | FuncFlags.IsMethod);
         
         public override MemberInfo member =>
             (mmethod);

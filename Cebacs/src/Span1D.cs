@@ -33,7 +33,7 @@ namespace EvriRa {
             (tstart.GetHashCode() ^ tend.GetHashCode());
         
         public override string ToString() =>
-            (((tstart) + ("..")) + (tend));
+            (tstart + ".." + tend);
         
         [SetOp(0, true)]
         public static IPureFunction union(Span1D a, Span1D b) =>
@@ -77,7 +77,7 @@ namespace EvriRa {
         }
         
         public override FuncFlags funcFlags =>
-            ((FuncFlags.IsSpanNd) | (FuncFlags.IsSpan1d));
+            (FuncFlags.IsSpanNd | FuncFlags.IsSpan1d);
         
         public int[] starts =>
             (new int[] {start});

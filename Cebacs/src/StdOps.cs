@@ -553,7 +553,7 @@ namespace EvriRa {
         [SimpleFunction]
         [UnitElement(true, ExprSide.Both, true)]
         public static bool op_And(bool a, bool b) =>
-            (a) ? (b) : (false);
+            (a ? b : false);
         
         [Associative(true)]
         [Commutative]
@@ -563,7 +563,7 @@ namespace EvriRa {
         [SimpleFunction]
         [UnitElement(false, ExprSide.Both, true)]
         public static bool op_Or(bool a, bool b) =>
-            (a) ? (true) : (b);
+            (a ? true : b);
         
         [Associative(true)]
         [Commutative]
@@ -591,22 +591,22 @@ namespace EvriRa {
         [PureFunction]
         [SimpleFunction]
         public static bool op_Lt(bool a, bool b) =>
-            (a) ? (false) : (b);
+            (a ? false : b);
         
         [PureFunction]
         [SimpleFunction]
         public static bool op_Gt(bool a, bool b) =>
-            (a && (!b));
+            (a && !b);
         
         [PureFunction]
         [SimpleFunction]
         public static bool op_Lte(bool a, bool b) =>
-            (a) ? (b) : (true);
+            (a ? b : true);
         
         [PureFunction]
         [SimpleFunction]
         public static bool op_Gte(bool a, bool b) =>
-            (a || (!b));
+            (a || !b);
         
         [PureFunction]
         [SimpleFunction]
@@ -614,7 +614,7 @@ namespace EvriRa {
             (!a);
         
         public static int hashCode(object o) {
-            return (o == null) ? (0) : (o.GetHashCode());
+            return o == null ? 0 : o.GetHashCode();
         }
     }
 }

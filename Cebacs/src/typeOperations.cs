@@ -798,7 +798,7 @@ namespace EvriRa
 
                 for (int j = 0; j < arg_retn_rank; j++)
                 {
-                    c2p[i][j] = (n_total_args);
+                    c2p[i][j] = n_total_args;
                     p2c[n_total_args, i] = j;
                     n_total_args++;
                 }
