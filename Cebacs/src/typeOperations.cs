@@ -1108,7 +1108,7 @@ namespace EvriRa
 
             for (int i = 0; i < firstMatch_arity; i++)
             {
-                for (int j = 0; j < 3; j++)
+                for (int j = 0; j < n; j++)
                 {
                     if (c2p[j].Length > i)
                         p2c[i, j] = c2p[j][i] = i;
