@@ -206,8 +206,6 @@ public abstract class PureFunction<TR, TA> : IPureFunction<TR, TA> {
     #endregion
 }
 
-// === Domain functions below ===
-
 public abstract class DomainFunction<TR> : PureFunction<TR, int> {
     protected DomainFunction(IPureFunction domain) : base(domain) {
     }

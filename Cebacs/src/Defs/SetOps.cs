@@ -213,8 +213,6 @@ public static class SetOps {
 
     #endregion
 
-    // === Default handling functions below ===
-
     [SetOp(10, true)]
     public static IPureFunction unionDefault(IPureFunction a, IPureFunction b) {
         throw new NotImplementedException();
