@@ -15,8 +15,6 @@ namespace EvriRa
         public RtArray(System.Array arr, int[] start)
             : base(start, (arr ?? throw new ArgumentNullException()).sizes())
         {
-            if (arr == null) throw new ArgumentNullException();
-
             this.arr = (System.Array)arr.Clone();
 
             Type elemType = this.arr.GetType().GetElementType();
