@@ -109,10 +109,7 @@ namespace EvriRa
 
 		public virtual void setIndexVal(TR val, int[] inds)
         {
-			lock(this) {
-				simpleSetElem((TA)EvriRa.PureFunc.createTuple( Array.ConvertAll(inds, a => (object)a) ), val);
-				hhashActual = false;
-			}
+			setvalue((TA)EvriRa.PureFunc.createTuple( Array.ConvertAll(inds, a => (object)a) ), val);
 		}
 
         object INdArray.getIndexVal(int[] inds)
