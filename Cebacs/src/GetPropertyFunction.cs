@@ -46,13 +46,8 @@ namespace EvriRa {
         public override MemberInfo member =>
             (pproperty);
         
-        public override TR eval(TA args) {
-            Object[ ] pargs = EvriRa.Tuple.getElems(args);
-            if (ggetter.IsStatic) {
-                return (TR) ggetter.Invoke(null, pargs);
-            }
-            return (TR) ggetter.Invoke(pargs[0], EvriRa.Common.ArrOps.tail(pargs, 1));
-        }
+        public override TR eval(TA args) =>
+            (invoke(ggetter, args));
         
         protected override ParameterInfo[] parameters =>
             (pproperty.GetIndexParameters());

@@ -36,6 +36,15 @@ namespace EvriRa {
             }
         }
         
+        // Invokes a method on the elements of args; an instance method takes its object as the first element.
+        protected static TR invoke(MethodInfo mi, TA args) {
+            Object[ ] margs = EvriRa.Tuple.getElems(args);
+            if (mi.IsStatic) {
+                return (TR) mi.Invoke(null, margs);
+            }
+            return (TR) mi.Invoke(margs[0], EvriRa.Common.ArrOps.tail(margs, 1));
+        }
+        
         public override IPureFunction<TR, int> range =>
             (PureFunc.createTotalDomain<TR>());
         

@@ -40,13 +40,8 @@ namespace EvriRa {
         public override MemberInfo member =>
             (mmethod);
         
-        public override TR eval(TA args) {
-            Object[ ] margs = EvriRa.Tuple.getElems(args);
-            if (mmethod.IsStatic) {
-                return (TR) mmethod.Invoke(null, margs);
-            }
-            return (TR) mmethod.Invoke(margs[0], EvriRa.Common.ArrOps.tail(margs, 1));
-        }
+        public override TR eval(TA args) =>
+            (invoke(mmethod, args));
         
         protected override ParameterInfo[] parameters =>
             (mmethod.GetParameters());
